@@ -1,0 +1,21 @@
+namespace RalsaLix
+{
+    /// <summary>
+    /// Has no members besides its constructor.
+    /// </summary>
+    public class ConstantsGC
+    {
+
+
+        public ConstantsGC()
+        {
+
+
+
+        }
+
+
+
+
+    }
+}
