@@ -11,7 +11,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using DevExpress.XtraPrinting;
 
 namespace RalsaLix
 {

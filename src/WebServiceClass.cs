@@ -13,7 +13,7 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.WebSockets;
 using System.Threading.Tasks;
-using RestClassesGC;
+using static RalsaLix.RestClassesGC;
 
 
 namespace RalsaLix
