@@ -1343,4 +1343,637 @@ namespace RalsaLix
             }
         }
     }
+
+    /// <summary>
+    /// One branch's database connection in dbo.BranchConnections. IsLocal is a nullable Bit, so a
+    /// row can be neither local nor remote.
+    /// </summary>
+    [global::System.Data.Linq.Mapping.TableAttribute(Name = "dbo.BranchConnections")]
+    public class BranchConnection : INotifyPropertyChanging, INotifyPropertyChanged
+    {
+
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
+
+        private int _ID;
+
+        private string _CompanyName;
+
+        private string _ConnectionString;
+
+        private string _DatabaseName;
+
+        private string _DNSUrl;
+
+        private string _BranchCode;
+
+        private System.Nullable<bool> _IsLocal;
+
+        private System.Nullable<System.DateTime> _LastUpdate;
+
+        public BranchConnection()
+        {
+        }
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_ID", AutoSync = AutoSync.OnInsert, DbType = "Int NOT NULL IDENTITY", IsPrimaryKey = true, IsDbGenerated = true)]
+        public int ID
+        {
+            get
+            {
+                return this._ID;
+            }
+            set
+            {
+                if ((this._ID != value))
+                {
+                    this.SendPropertyChanging();
+                    this._ID = value;
+                    this.SendPropertyChanged("ID");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_CompanyName", DbType = "NVarChar(MAX)")]
+        public string CompanyName
+        {
+            get
+            {
+                return this._CompanyName;
+            }
+            set
+            {
+                if ((this._CompanyName != value))
+                {
+                    this.SendPropertyChanging();
+                    this._CompanyName = value;
+                    this.SendPropertyChanged("CompanyName");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_ConnectionString", DbType = "NVarChar(MAX)")]
+        public string ConnectionString
+        {
+            get
+            {
+                return this._ConnectionString;
+            }
+            set
+            {
+                if ((this._ConnectionString != value))
+                {
+                    this.SendPropertyChanging();
+                    this._ConnectionString = value;
+                    this.SendPropertyChanged("ConnectionString");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_DatabaseName", DbType = "NVarChar(MAX)")]
+        public string DatabaseName
+        {
+            get
+            {
+                return this._DatabaseName;
+            }
+            set
+            {
+                if ((this._DatabaseName != value))
+                {
+                    this.SendPropertyChanging();
+                    this._DatabaseName = value;
+                    this.SendPropertyChanged("DatabaseName");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_DNSUrl", DbType = "NVarChar(MAX)")]
+        public string DNSUrl
+        {
+            get
+            {
+                return this._DNSUrl;
+            }
+            set
+            {
+                if ((this._DNSUrl != value))
+                {
+                    this.SendPropertyChanging();
+                    this._DNSUrl = value;
+                    this.SendPropertyChanged("DNSUrl");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_BranchCode", DbType = "NVarChar(50)")]
+        public string BranchCode
+        {
+            get
+            {
+                return this._BranchCode;
+            }
+            set
+            {
+                if ((this._BranchCode != value))
+                {
+                    this.SendPropertyChanging();
+                    this._BranchCode = value;
+                    this.SendPropertyChanged("BranchCode");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_IsLocal", DbType = "Bit")]
+        public System.Nullable<bool> IsLocal
+        {
+            get
+            {
+                return this._IsLocal;
+            }
+            set
+            {
+                if ((this._IsLocal != value))
+                {
+                    this.SendPropertyChanging();
+                    this._IsLocal = value;
+                    this.SendPropertyChanged("IsLocal");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_LastUpdate", DbType = "DateTime")]
+        public System.Nullable<System.DateTime> LastUpdate
+        {
+            get
+            {
+                return this._LastUpdate;
+            }
+            set
+            {
+                if ((this._LastUpdate != value))
+                {
+                    this.SendPropertyChanging();
+                    this._LastUpdate = value;
+                    this.SendPropertyChanged("LastUpdate");
+                }
+            }
+        }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
+        {
+            if ((this.PropertyChanging != null))
+            {
+                this.PropertyChanging(this, emptyChangingEventArgs);
+            }
+        }
+
+        protected virtual void SendPropertyChanged(String propertyName)
+        {
+            if ((this.PropertyChanged != null))
+            {
+                this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+
+    /// <summary>
+    /// One gift card sale header in dbo.GCHeaders, keyed by its GC number.
+    /// </summary>
+    [global::System.Data.Linq.Mapping.TableAttribute(Name = "dbo.GCHeaders")]
+    public class GCHeader : INotifyPropertyChanging, INotifyPropertyChanged
+    {
+
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
+
+        private string _GCNumber;
+
+        private string _AccountType;
+
+        private string _Address;
+
+        private string _Branch;
+
+        private string _CustCell;
+
+        private string _CustomerName;
+
+        private string _CustomerNumber;
+
+        private string _EMail;
+
+        private System.Nullable<System.DateTime> _GCDate;
+
+        private string _Notes;
+
+        private bool _Posted;
+
+        private string _Salesman;
+
+        private System.Nullable<double> _Total;
+
+        public GCHeader()
+        {
+        }
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_GCNumber", DbType = "NVarChar(50) NOT NULL", CanBeNull = false, IsPrimaryKey = true)]
+        public string GCNumber
+        {
+            get
+            {
+                return this._GCNumber;
+            }
+            set
+            {
+                if ((this._GCNumber != value))
+                {
+                    this.SendPropertyChanging();
+                    this._GCNumber = value;
+                    this.SendPropertyChanged("GCNumber");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_AccountType", DbType = "NVarChar(50)")]
+        public string AccountType
+        {
+            get
+            {
+                return this._AccountType;
+            }
+            set
+            {
+                if ((this._AccountType != value))
+                {
+                    this.SendPropertyChanging();
+                    this._AccountType = value;
+                    this.SendPropertyChanged("AccountType");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_Address", DbType = "NVarChar(MAX)")]
+        public string Address
+        {
+            get
+            {
+                return this._Address;
+            }
+            set
+            {
+                if ((this._Address != value))
+                {
+                    this.SendPropertyChanging();
+                    this._Address = value;
+                    this.SendPropertyChanged("Address");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_Branch", DbType = "NVarChar(50)")]
+        public string Branch
+        {
+            get
+            {
+                return this._Branch;
+            }
+            set
+            {
+                if ((this._Branch != value))
+                {
+                    this.SendPropertyChanging();
+                    this._Branch = value;
+                    this.SendPropertyChanged("Branch");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_CustCell", DbType = "NVarChar(50)")]
+        public string CustCell
+        {
+            get
+            {
+                return this._CustCell;
+            }
+            set
+            {
+                if ((this._CustCell != value))
+                {
+                    this.SendPropertyChanging();
+                    this._CustCell = value;
+                    this.SendPropertyChanged("CustCell");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_CustomerName", DbType = "NVarChar(MAX)")]
+        public string CustomerName
+        {
+            get
+            {
+                return this._CustomerName;
+            }
+            set
+            {
+                if ((this._CustomerName != value))
+                {
+                    this.SendPropertyChanging();
+                    this._CustomerName = value;
+                    this.SendPropertyChanged("CustomerName");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_CustomerNumber", DbType = "NVarChar(50)")]
+        public string CustomerNumber
+        {
+            get
+            {
+                return this._CustomerNumber;
+            }
+            set
+            {
+                if ((this._CustomerNumber != value))
+                {
+                    this.SendPropertyChanging();
+                    this._CustomerNumber = value;
+                    this.SendPropertyChanged("CustomerNumber");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_EMail", DbType = "NVarChar(MAX)")]
+        public string EMail
+        {
+            get
+            {
+                return this._EMail;
+            }
+            set
+            {
+                if ((this._EMail != value))
+                {
+                    this.SendPropertyChanging();
+                    this._EMail = value;
+                    this.SendPropertyChanged("EMail");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_GCDate", DbType = "DateTime")]
+        public System.Nullable<System.DateTime> GCDate
+        {
+            get
+            {
+                return this._GCDate;
+            }
+            set
+            {
+                if ((this._GCDate != value))
+                {
+                    this.SendPropertyChanging();
+                    this._GCDate = value;
+                    this.SendPropertyChanged("GCDate");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_Notes", DbType = "NVarChar(MAX)")]
+        public string Notes
+        {
+            get
+            {
+                return this._Notes;
+            }
+            set
+            {
+                if ((this._Notes != value))
+                {
+                    this.SendPropertyChanging();
+                    this._Notes = value;
+                    this.SendPropertyChanged("Notes");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_Posted", DbType = "Bit NOT NULL")]
+        public bool Posted
+        {
+            get
+            {
+                return this._Posted;
+            }
+            set
+            {
+                if ((this._Posted != value))
+                {
+                    this.SendPropertyChanging();
+                    this._Posted = value;
+                    this.SendPropertyChanged("Posted");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_Salesman", DbType = "NVarChar(50)")]
+        public string Salesman
+        {
+            get
+            {
+                return this._Salesman;
+            }
+            set
+            {
+                if ((this._Salesman != value))
+                {
+                    this.SendPropertyChanging();
+                    this._Salesman = value;
+                    this.SendPropertyChanged("Salesman");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_Total", DbType = "Float")]
+        public System.Nullable<double> Total
+        {
+            get
+            {
+                return this._Total;
+            }
+            set
+            {
+                if ((this._Total != value))
+                {
+                    this.SendPropertyChanging();
+                    this._Total = value;
+                    this.SendPropertyChanged("Total");
+                }
+            }
+        }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
+        {
+            if ((this.PropertyChanging != null))
+            {
+                this.PropertyChanging(this, emptyChangingEventArgs);
+            }
+        }
+
+        protected virtual void SendPropertyChanged(String propertyName)
+        {
+            if ((this.PropertyChanged != null))
+            {
+                this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+
+    /// <summary>
+    /// One gift card line of a sale in dbo.GCLine, linked to its GCHeader by GCNumber.
+    /// </summary>
+    [global::System.Data.Linq.Mapping.TableAttribute(Name = "dbo.GCLine")]
+    public class GCLine : INotifyPropertyChanging, INotifyPropertyChanged
+    {
+
+        private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
+
+        private int _GCLineID;
+
+        private string _GCNumber;
+
+        private string _AccountNumber;
+
+        private System.Nullable<double> _LoadAmout;
+
+        private EntityRef<GCHeader> _GCHeader;
+
+        public GCLine()
+        {
+            this._GCHeader = default(EntityRef<GCHeader>);
+        }
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_GCLineID", AutoSync = AutoSync.OnInsert, DbType = "Int NOT NULL IDENTITY", IsPrimaryKey = true, IsDbGenerated = true)]
+        public int GCLineID
+        {
+            get
+            {
+                return this._GCLineID;
+            }
+            set
+            {
+                if ((this._GCLineID != value))
+                {
+                    this.SendPropertyChanging();
+                    this._GCLineID = value;
+                    this.SendPropertyChanged("GCLineID");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_GCNumber", DbType = "NVarChar(50)")]
+        public string GCNumber
+        {
+            get
+            {
+                return this._GCNumber;
+            }
+            set
+            {
+                if ((this._GCNumber != value))
+                {
+                    if (this._GCHeader.HasLoadedOrAssignedValue)
+                    {
+                        throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+                    }
+                    this.SendPropertyChanging();
+                    this._GCNumber = value;
+                    this.SendPropertyChanged("GCNumber");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_AccountNumber", DbType = "NVarChar(50)")]
+        public string AccountNumber
+        {
+            get
+            {
+                return this._AccountNumber;
+            }
+            set
+            {
+                if ((this._AccountNumber != value))
+                {
+                    this.SendPropertyChanging();
+                    this._AccountNumber = value;
+                    this.SendPropertyChanged("AccountNumber");
+                }
+            }
+        }
+
+        [global::System.Data.Linq.Mapping.ColumnAttribute(Storage = "_LoadAmout", DbType = "Float")]
+        public System.Nullable<double> LoadAmout
+        {
+            get
+            {
+                return this._LoadAmout;
+            }
+            set
+            {
+                if ((this._LoadAmout != value))
+                {
+                    this.SendPropertyChanging();
+                    this._LoadAmout = value;
+                    this.SendPropertyChanged("LoadAmout");
+                }
+            }
+        }
+
+        /// <summary>
+        /// The sale header this line belongs to; null while the line has no GC number.
+        /// </summary>
+        [global::System.Data.Linq.Mapping.AssociationAttribute(Name = "GCHeader_GCLine", Storage = "_GCHeader", ThisKey = "GCNumber", OtherKey = "GCNumber", IsForeignKey = true)]
+        public GCHeader GCHeader
+        {
+            get
+            {
+                return this._GCHeader.Entity;
+            }
+            set
+            {
+                if (((this._GCHeader.Entity != value)
+                            || (this._GCHeader.HasLoadedOrAssignedValue == false)))
+                {
+                    this.SendPropertyChanging();
+                    this._GCHeader.Entity = value;
+                    this._GCNumber = (value != null) ? value.GCNumber : default(string);
+                    this.SendPropertyChanged("GCHeader");
+                }
+            }
+        }
+
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected virtual void SendPropertyChanging()
+        {
+            if ((this.PropertyChanging != null))
+            {
+                this.PropertyChanging(this, emptyChangingEventArgs);
+            }
+        }
+
+        protected virtual void SendPropertyChanged(String propertyName)
+        {
+            if ((this.PropertyChanged != null))
+            {
+                this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
 }
