@@ -58,7 +58,7 @@ namespace RalsaLix
             this.NoOfCards = this.Barcodes.Count;
             txtNoCards.Text = this.NoOfCards.ToString();
 
-            this.ThisCardBalance = (int)this.Barcodes[0].Balance;
+            this.ThisCardBalance = (decimal)this.Barcodes[0].Balance;
             // Take the whole amount when the card holds enough, else empty the card and carry the
             // rest over. Example: Amount 150 and card balance 100 gives 100 on this card and 50
             // left; 150 against a balance of 200 gives 150 and 0 left.
