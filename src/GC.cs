@@ -614,12 +614,14 @@ namespace RalsaLix
                                         }
                                         else
                                         {
-                                            // Foreign-branch deducts accumulate in DVal until one
-                                            // settlement row has been produced for the account.
+                                            // Foreign-branch deducts accumulate in DVal, and their
+                                            // IDs in IDList, until one settlement row has been
+                                            // produced for the account.
                                             // HasAdded then stops any further output for it.
                                             if (HasAdded == false)
                                             {
                                                 DVal += item.Amount;
+                                                IDList.Add(item.TransID);
 
                                                 // The row is closed when the foreign deducts exactly
                                                 // use up the home balance. Example: OAmt 150 and
@@ -632,7 +634,6 @@ namespace RalsaLix
                                                     rA.TransactionBranch = item.TransactionBranch;
                                                     rA.LastDateProcessed = item.DateProcessed;
                                                     reconItems.Add(rA);
-                                                    IDList.Add(item.TransID);
                                                 }
                                                 else
                                                 {
@@ -648,7 +649,6 @@ namespace RalsaLix
                                                         rA.TransactionBranch = item.TransactionBranch;
                                                         rA.LastDateProcessed = item.DateProcessed;
                                                         reconItems.Add(rA);
-                                                        IDList.Add(item.TransID);
                                                     }
                                                     else if(ReconBIG[Nct + 1].TransTypeDesc == "Load")
                                                     {
@@ -658,7 +658,6 @@ namespace RalsaLix
                                                         rA.TransactionBranch = item.TransactionBranch;
                                                         rA.LastDateProcessed = item.DateProcessed;
                                                         reconItems.Add(rA);
-                                                        IDList.Add(item.TransID);
                                                     }
                                                 }
                                             }
