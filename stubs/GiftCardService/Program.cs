@@ -68,6 +68,10 @@ namespace GiftCardService
                 return 1;
             }
             Branches = JArray.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "branches.json")));
+            // The cards the service starts with, when a cards.json lies beside it.
+            string cards = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "cards.json");
+            if (File.Exists(cards))
+                Cards.AddRange(JsonConvert.DeserializeObject<List<Card>>(File.ReadAllText(cards)));
 
             var listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
