@@ -42,33 +42,16 @@ namespace System.Data.SqlServerCe
 
         internal static void Register()
         {
-            foreach (Type function in new[] { typeof(ConvertFunction), typeof(DateAddFunction), typeof(DatePartFunction), typeof(StuffFunction), typeof(LenFunction), typeof(DataLengthFunction), typeof(GetDateFunction) })
+            foreach (Type function in new[] { typeof(ConvertFunction), typeof(DateAddFunction), typeof(DatePartFunction), typeof(StuffFunction), typeof(DataLengthFunction) })
                 SqliteFunction.RegisterFunction(function);
         }
 
-        internal static DateTime Date(object value)
+        private static DateTime Date(object value)
         {
             return value is DateTime ? (DateTime)value : DateTime.Parse(Convert.ToString(value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
         }
 
-        private static string Unit(object unit)
-        {
-            switch (unit.ToString().ToLowerInvariant())
-            {
-                case "yy": case "yyyy": return "year";
-                case "mm": case "m": return "month";
-                case "dd": case "d": return "day";
-                case "hh": return "hour";
-                case "mi": case "n": return "minute";
-                case "ss": case "s": return "second";
-                case "ms": return "millisecond";
-                case "dy": case "y": return "dayofyear";
-                case "dw": case "w": return "weekday";
-                default: return unit.ToString().ToLowerInvariant();
-            }
-        }
-
-        [SqliteFunction(Name = "CONVERT", Arguments = -1, FuncType = FunctionType.Scalar)]
+        [SqliteFunction(Name = "CONVERT", Arguments = 2, FuncType = FunctionType.Scalar)]
         private sealed class ConvertFunction : SqliteFunction
         {
             public override object Invoke(object[] args)
@@ -76,11 +59,8 @@ namespace System.Data.SqlServerCe
                 object value = args[1];
                 if (value == null || value is DBNull) return DBNull.Value;
                 string type = args[0].ToString().ToLowerInvariant();
-                if (type.StartsWith("date")) return Date(value);
-                if (type == "bit") return Convert.ToBoolean(value) ? 1 : 0;
-                if (type.Contains("int")) return Convert.ToInt64(Convert.ToDouble(value, CultureInfo.InvariantCulture));
-                if (type.StartsWith("float") || type.StartsWith("real") || type.StartsWith("decimal") || type.StartsWith("money") || type.StartsWith("numeric"))
-                    return Convert.ToDouble(value, CultureInfo.InvariantCulture);
+                if (type.StartsWith("int")) return Convert.ToInt64(Convert.ToDouble(value, CultureInfo.InvariantCulture));
+                if (type.StartsWith("float")) return Convert.ToDouble(value, CultureInfo.InvariantCulture);
                 return Convert.ToString(value, CultureInfo.InvariantCulture);
             }
         }
@@ -93,14 +73,11 @@ namespace System.Data.SqlServerCe
                 if (args[2] == null || args[2] is DBNull) return DBNull.Value;
                 DateTime date = Date(args[2]);
                 int n = Convert.ToInt32(args[1]);
-                switch (Unit(args[0]))
+                switch (args[0].ToString().ToUpperInvariant())
                 {
-                    case "year": return date.AddYears(n);
-                    case "month": return date.AddMonths(n);
-                    case "day": case "dayofyear": case "weekday": return date.AddDays(n);
-                    case "hour": return date.AddHours(n);
-                    case "minute": return date.AddMinutes(n);
-                    case "second": return date.AddSeconds(n);
+                    case "HOUR": return date.AddHours(n);
+                    case "MINUTE": return date.AddMinutes(n);
+                    case "SECOND": return date.AddSeconds(n);
                     default: return date.AddMilliseconds(n);
                 }
             }
@@ -113,16 +90,11 @@ namespace System.Data.SqlServerCe
             {
                 if (args[1] == null || args[1] is DBNull) return DBNull.Value;
                 DateTime date = Date(args[1]);
-                switch (Unit(args[0]))
+                switch (args[0].ToString().ToUpperInvariant())
                 {
-                    case "year": return date.Year;
-                    case "month": return date.Month;
-                    case "day": return date.Day;
-                    case "hour": return date.Hour;
-                    case "minute": return date.Minute;
-                    case "second": return date.Second;
-                    case "dayofyear": return date.DayOfYear;
-                    case "weekday": return (int)date.DayOfWeek + 1;
+                    case "HOUR": return date.Hour;
+                    case "MINUTE": return date.Minute;
+                    case "SECOND": return date.Second;
                     default: return date.Millisecond;
                 }
             }
@@ -146,19 +118,6 @@ namespace System.Data.SqlServerCe
         }
 
         /// <summary>
-        /// LEN counts characters without the trailing spaces, as T-SQL does.
-        /// </summary>
-        [SqliteFunction(Name = "LEN", Arguments = 1, FuncType = FunctionType.Scalar)]
-        private sealed class LenFunction : SqliteFunction
-        {
-            public override object Invoke(object[] args)
-            {
-                if (args[0] == null || args[0] is DBNull) return DBNull.Value;
-                return Convert.ToString(args[0], CultureInfo.InvariantCulture).TrimEnd(' ').Length;
-            }
-        }
-
-        /// <summary>
         /// DATALENGTH of an NVarChar value: two bytes a character.
         /// </summary>
         [SqliteFunction(Name = "DATALENGTH", Arguments = 1, FuncType = FunctionType.Scalar)]
@@ -169,12 +128,6 @@ namespace System.Data.SqlServerCe
                 if (args[0] == null || args[0] is DBNull) return DBNull.Value;
                 return Convert.ToString(args[0], CultureInfo.InvariantCulture).Length * 2;
             }
-        }
-
-        [SqliteFunction(Name = "GETDATE", Arguments = 0, FuncType = FunctionType.Scalar)]
-        private sealed class GetDateFunction : SqliteFunction
-        {
-            public override object Invoke(object[] args) { return DateTime.Now; }
         }
     }
 }
