@@ -1,13 +1,14 @@
+using System.Configuration;
+
 namespace melvinix.Properties
 {
     /// <summary>
     /// The program's settings. The connection string is read from the connectionStrings section of
-    /// the config file under melvinix.Properties.Settings.NewDataSQLConnectionString.
+    /// the config file, under melvinix.Properties.Settings.NewDataSQLConnectionString.
     /// </summary>
-    internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase
+    internal sealed class Settings
     {
-
-        private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
+        private static Settings defaultInstance = new Settings();
 
         public static Settings Default
         {
@@ -17,14 +18,11 @@ namespace melvinix.Properties
             }
         }
 
-        [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.ConnectionString)]
-        [global::System.Configuration.DefaultSettingValueAttribute("Data Source=|DataDirectory|branch.sdf")]
         public string NewDataSQLConnectionString
         {
             get
             {
-                return ((string)(this["NewDataSQLConnectionString"]));
+                return ConfigurationManager.ConnectionStrings["melvinix.Properties.Settings.NewDataSQLConnectionString"].ConnectionString;
             }
         }
     }
