@@ -55,18 +55,16 @@ namespace GiftCards.Tests
             }
         }
 
-        protected static GCTransaction Transaction(string account, string type, decimal amount, string branch, DateTime date, bool recon = false, string customer = "Ann Lee")
+        protected static void Transaction(string account, string type, decimal amount, string branch, DateTime date, string customer = "Ann Lee")
         {
             using (GCLINQDataContext db = new GCLINQDataContext())
             {
-                GCTransaction transaction = new GCTransaction
+                db.GCTransactions.InsertOnSubmit(new GCTransaction
                 {
                     AccountNumber = account, TransTypeDesc = type, CurrencyCode = "ZAR", Amount = amount, TransactionBranch = branch,
-                    DateProcessed = date, TransactionDate = date, BranchRecon = recon, CustomerName = customer, CustomerContact = "0821234567"
-                };
-                db.GCTransactions.InsertOnSubmit(transaction);
+                    DateProcessed = date, TransactionDate = date, CustomerName = customer, CustomerContact = "0821234567"
+                });
                 db.SubmitChanges();
-                return transaction;
             }
         }
     }
