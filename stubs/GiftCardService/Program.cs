@@ -93,15 +93,11 @@ namespace GiftCardService
             }
         }
 
-        // The operation is the last path segment; the request JSON is the one query parameter,
-        // taken from the raw URL whether or not it was percent-encoded. A '+' stays a '+',
-        // as the client sends a literal '+' unescaped.
+        // The operation is the last path segment; the request JSON is its query parameter, read
+        // the way a web server reads a query string: split at '&', '+' as a space, %XX decoded.
         private static void Answer(HttpListenerContext context)
         {
-            string raw = context.Request.RawUrl;
-            int q = raw.IndexOf('?');
-            string path = (q < 0 ? raw : raw.Substring(0, q)).TrimEnd('/');
-            string query = q < 0 ? "" : raw.Substring(q + 1);
+            string path = context.Request.Url.AbsolutePath.TrimEnd('/');
             string operation = path.Substring(path.LastIndexOf('/') + 1);
 
             if (!Operations.TryGetValue(operation, out var entry))
@@ -113,10 +109,8 @@ namespace GiftCardService
             JObject reply;
             try
             {
-                string prefix = entry.Item1 + "=";
-                JObject request = query.StartsWith(prefix, StringComparison.OrdinalIgnoreCase)
-                    ? JToken.Parse(Uri.UnescapeDataString(query.Substring(prefix.Length))) as JObject
-                    : null;
+                string json = context.Request.QueryString[entry.Item1];
+                JObject request = json == null ? null : JToken.Parse(json) as JObject;
                 reply = request == null
                     ? Failure("The query parameter " + entry.Item1 + " must hold the request as a JSON object.")
                     : entry.Item2(request);
