@@ -35,10 +35,10 @@ namespace RalsaLix
             // turned into a null result, the same as a failed HTTP call.
             try
             {
-                string UriString = RestServiceGC.BuildBalanceRequest(request);
-                // The serialized JSON is appended to the URL as it is. The base GiftcardURL must
-                // end so that an operation name can follow it directly, for example base +
-                // "CardBalanceRequest?cardBalanceRequest=" + JSON.
+                string UriString = Uri.EscapeDataString(RestServiceGC.BuildBalanceRequest(request));
+                // The serialized JSON is percent-encoded into the URL, as in LoadDeductCard. The
+                // base GiftcardURL must end so that an operation name can follow it directly, for
+                // example base + "CardBalanceRequest?cardBalanceRequest=" + JSON.
                 return await RestServiceGC.GetResponse<RestClassesGC.GetGiftcardBalanceResponse>(RestServiceGC.GetGiftcardURL() + "CardBalanceRequest?cardBalanceRequest=" + UriString);
 
 
@@ -69,7 +69,7 @@ namespace RalsaLix
         {
             try
             {
-                string UriString = RestServiceGC.BuildTransactionRequest(request);
+                string UriString = Uri.EscapeDataString(RestServiceGC.BuildTransactionRequest(request));
                 // Same pattern as the balance call; the reply's transactions list comes straight
                 // from the service JSON and can be null if the service omits it.
                 return await RestServiceGC.GetResponse<RestClassesGC.GetGiftcardTransactionsResponse>(RestServiceGC.GetGiftcardURL() + "CardTransactionsRequest?cardTransactionsRequest=" + UriString);
@@ -130,7 +130,7 @@ namespace RalsaLix
         {
             try
             {
-                string UriString = RestServiceGC.CreateClearBalances(request);
+                string UriString = Uri.EscapeDataString(RestServiceGC.CreateClearBalances(request));
                 // The ClearHistory flag reaches the service only as part of the JSON argument;
                 // this method adds no confirmation step.
                 return await RestServiceGC.GetResponse<RestClassesGC.ClearGiftcardBalancesResponse>(RestServiceGC.GetGiftcardURL() + "ClearCardBalancesRequest?clearCardBalancesRequest=" + UriString);
@@ -154,7 +154,7 @@ namespace RalsaLix
         {
             try
             {
-                string UriString = RestServiceGC.BuildGetBranchListRequest(request);
+                string UriString = Uri.EscapeDataString(RestServiceGC.BuildGetBranchListRequest(request));
                 // GetBranchListRequest has no fields of its own, so the JSON carries only BranchID
                 // and ByUser.
                 return await RestServiceGC.GetResponse<RestClassesGC.GetBranchListResponse>(RestServiceGC.GetGiftcardURL() + "GetBranchListRequest?getBranchListRequest=" + UriString);
@@ -178,7 +178,7 @@ namespace RalsaLix
         {
             try
             {
-                string UriString = RestServiceGC.BuildAvailableAccountsListRequest(request);
+                string UriString = Uri.EscapeDataString(RestServiceGC.BuildAvailableAccountsListRequest(request));
                 // The branch is chosen by the BranchCode inside the request; BranchID travels
                 // along as well.
                 return await RestServiceGC.GetResponse<RestClassesGC.GetAvailableAccountsForLoadingResponse>(RestServiceGC.GetGiftcardURL() + "GetAvailableAccountsRequest?getAvailableAccountsRequest=" + UriString);
@@ -200,7 +200,7 @@ namespace RalsaLix
         {
             try
             {
-                string UriString = RestServiceGC.BuildCheckBarcodeUsedRequest(request);
+                string UriString = Uri.EscapeDataString(RestServiceGC.BuildCheckBarcodeUsedRequest(request));
                 // InUse is meaningful only on a non-null reply. A null result means the check did
                 // not complete, not that the barcode is free.
                 return await RestServiceGC.GetResponse<RestClassesGC.ISBarcodeInDBResponse>(RestServiceGC.GetGiftcardURL() + "CheckBarcodeInUseRequest?checkBarcodeInUseRequest=" + UriString);
@@ -223,7 +223,7 @@ namespace RalsaLix
         {
             try
             {
-                string UriString = RestServiceGC.BuildCreateNewAccountsRequest(request);
+                string UriString = Uri.EscapeDataString(RestServiceGC.BuildCreateNewAccountsRequest(request));
                 // Account creation is requested in one call for the whole count, and CreateSuccess
                 // reports the outcome as a single flag.
                 return await RestServiceGC.GetResponse<RestClassesGC.CreateNewAccountsResponse>(RestServiceGC.GetGiftcardURL() + "CreateNewAccountsRequest?createNewAccountsRequest=" + UriString);
@@ -246,7 +246,7 @@ namespace RalsaLix
         {
             try
             {
-                string UriString = RestServiceGC.BuildLoadBarcodesToAccountsRequest(request);
+                string UriString = Uri.EscapeDataString(RestServiceGC.BuildLoadBarcodesToAccountsRequest(request));
                 // The query parameter name is loadBarcodeToAccountsRequest while the operation is
                 // LoadBarcodesToAccountRequest. The service is addressed by both strings exactly
                 // as written here.

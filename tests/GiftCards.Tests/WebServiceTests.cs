@@ -70,6 +70,21 @@ namespace GiftCards.Tests
         }
 
         [Fact]
+        public void RequestTextReachesTheServiceAsWritten()
+        {
+            Assert.True(Run(() => WebServiceClass.CreateNewAccounts(1, "S&W")));
+            string account = Run(() => WebServiceClass.GetAvailableAccountsList("S&W")).Single().AccountNumber;
+            var load = new[] { new RestClassesGC.CardsLoadList { Branchcode = "S&W", accountNumber = account, Barcode = "GC+7" } }.ToList();
+            Assert.True(Run(() => WebServiceClass.LoadBarcodesToAcc(load)));
+            Assert.True(Run(() => WebServiceClass.CheckBarcodeUsed("GC+7")));
+            Assert.Equal("GC+7", Run(() => WebServiceClass.GetCardBalance("GC+7")).Barcode);
+            Assert.True(Run(() => WebServiceClass.LoadDeductCard(Move("GC+7", 10, "Load"))));
+            Assert.Single(Run(() => WebServiceClass.GetCardTransactions(account, false)));
+            var cleared = Run(() => WebServiceClass.GetClearCardBalancesResp(WebServiceClass.CreateClearCardBalancesRequest("GC+7", false)));
+            Assert.Equal(RestClassesGC.CallStatusFlag.Success, cleared.CallStatusFlag);
+        }
+
+        [Fact]
         public void BranchListComesFromTheService()
         {
             var branches = Run(() => WebServiceClass.GetBranchList());
