@@ -38,10 +38,11 @@ namespace RalsaLix
             // here, and the rest follow one per Deduct click.
             this.cardBalance = await WebServiceClass.GetCardBalance(Barcodes[0].Barcode);
             // Only the exact text "Success" counts as a good reply. Any other message is shown to
-            // the user, and Deduct stays disabled.
+            // the user, Deduct stays disabled and Close is the way out.
             if (this.cardBalance.ErrorMessage != "Success")
             {
                 DevExpress.XtraEditors.XtraMessageBox.Show(this.cardBalance.ErrorMessage, "Failure", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                btnClose.Enabled = true;
                 return;
             }
             this.bsCardBalance.DataSource = this.cardBalance;
@@ -111,21 +112,32 @@ namespace RalsaLix
                         // Re-read the card just deducted so the bound fields and the SMS show the
                         // balance the service now reports.
                         this.cardBalance = await WebServiceClass.GetCardBalance(this.Barcodes[ThisCard - 1].Barcode);
+                        // The deduct has gone through, so a failed re-read only skips the SMS; the
+                        // form still moves on and the card is not deducted twice.
                         if (this.cardBalance.ErrorMessage != "Success")
                         {
                             DevExpress.XtraEditors.XtraMessageBox.Show(this.cardBalance.ErrorMessage, "Failure", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            return;
                         }
-                        this.bsCardBalance.DataSource = this.cardBalance;
+                        else
+                        {
+                            this.bsCardBalance.DataSource = this.cardBalance;
 
-                        decimal NewBalance = (decimal)this.cardBalance.Balance;
-                        clsAuthenticate.QuickSend(txtCustName.Text.Trim() + " , the amount of " + Amount.ToString("C") +
-                            " was deducted from your Gift Card : " + this.Barcodes[ThisCard - 1].Barcode + ". Balance is: " + NewBalance.ToString("C") +
-                            ". Thank you for your support.", txtCustCell.Text.Trim(), "GC");
+                            decimal NewBalance = (decimal)this.cardBalance.Balance;
+                            clsAuthenticate.QuickSend(txtCustName.Text.Trim() + " , the amount of " + Amount.ToString("C") +
+                                " was deducted from your Gift Card : " + this.Barcodes[ThisCard - 1].Barcode + ". Balance is: " + NewBalance.ToString("C") +
+                                ". Thank you for your support.", txtCustCell.Text.Trim(), "GC");
+                        }
+                    }
+                    else
+                    {
+                        // A refused deduct keeps the form on this card, with the service's reason;
+                        // Close lets the user stop there.
+                        DevExpress.XtraEditors.XtraMessageBox.Show(WebServiceClass.LastLoadDeductMessage, "Failure", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        btnClose.Enabled = true;
+                        return;
                     }
                     // ThisCard is 1-based, so Barcodes[ThisCard - 1] is the card now on screen. It
-                    // moves on after the try block's deduct step, whichever way DeductSuccess
-                    // went.
+                    // moves on once the card has been deducted.
                     this.ThisCard = this.ThisCard + 1;
                     // More cards remain, so load the next card and prefill its share of the
                     // amount.
@@ -133,9 +145,12 @@ namespace RalsaLix
                     {
                         this.cardBalance = new RestClassesGC.CardBalance();
                         this.cardBalance = await WebServiceClass.GetCardBalance(this.Barcodes[ThisCard - 1].Barcode);
+                        // A card that cannot be read cannot be deducted: only Close is left.
                         if (this.cardBalance.ErrorMessage != "Success")
                         {
                             DevExpress.XtraEditors.XtraMessageBox.Show(this.cardBalance.ErrorMessage, "Failure", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            btnDeduct.Enabled = false;
+                            btnClose.Enabled = true;
                             return;
                         }
                         this.bsCardBalance.DataSource = this.cardBalance;
@@ -167,9 +182,13 @@ namespace RalsaLix
                         btnClose.Enabled = true;
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-
+                    // A balance read or the SMS can throw after the deduct has gone through, so
+                    // the form shows why and leaves only Close rather than offer the card again.
+                    DevExpress.XtraEditors.XtraMessageBox.Show(ex.Message, "Failure", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    btnDeduct.Enabled = false;
+                    btnClose.Enabled = true;
                 }
             }
         }

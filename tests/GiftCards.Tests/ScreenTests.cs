@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using MelvinixDataLib;
@@ -56,8 +59,98 @@ namespace GiftCards.Tests
             screen.Close();
         }
 
+        /// <summary>
+        /// Clicks Deduct, answers Yes, then waits for the Failure box that has to follow and answers it.
+        /// </summary>
+        private static void DeductToFailure(frmCardSales screen)
+        {
+            Func<string> confirm = Ui.Answer(screen, DialogResult.Yes);
+            Ui.Field<SimpleButton>(screen, "btnDeduct").PerformClick();
+            Ui.Pump(() => confirm() != null);
+            Func<string> failure = Ui.Answer(screen, DialogResult.OK);
+            Ui.Pump(() => failure() != null);
+            Assert.Equal("Failure", failure());
+        }
+
         [Fact]
-        public void UnknownCardShowsTheServiceMessageAndKeepsDeductOff()
+        public void RefusedDeductStaysOnTheCardAndAnUnreadableNextCardLeavesOnlyClose()
+        {
+            string sms = Path.Combine(Environment.CurrentDirectory, "sms.log");
+            File.Delete(sms);
+            string barcode = Cards("BR1", 60)[0];
+            frmCardSales screen = Open(100m, new GC.GCBarcode { Barcode = barcode, Balance = 100 }, new GC.GCBarcode { Barcode = "12345", Balance = 40 });
+            CalcEdit amount = Ui.Field<CalcEdit>(screen, "ceAmount");
+            Ui.Pump(() => Ui.Field<SimpleButton>(screen, "btnDeduct").Enabled);
+
+            DeductToFailure(screen);
+            Assert.Contains("60.00", WebServiceClass.LastLoadDeductMessage);
+            Assert.Equal(barcode, Ui.Field<TextEdit>(screen, "txtBarcode").Text);
+            Assert.True(Ui.Field<SimpleButton>(screen, "btnDeduct").Enabled);
+            Assert.True(Ui.Field<SimpleButton>(screen, "btnClose").Enabled);
+            Assert.False(File.Exists(sms));
+
+            amount.Value = 60m;
+            DeductToFailure(screen);
+            Assert.Equal(0, Run(() => WebServiceClass.GetCardBalance(barcode)).Balance);
+            Assert.Single(File.ReadAllLines(sms));
+            Assert.False(Ui.Field<SimpleButton>(screen, "btnDeduct").Enabled);
+            Assert.True(Ui.Field<SimpleButton>(screen, "btnClose").Enabled);
+            screen.Dispose();
+        }
+
+        /// <summary>
+        /// Stands between the program and the service stand-in and passes every call on, until a
+        /// deduct has gone through; after that it answers balance reads with the given status and body.
+        /// </summary>
+        private static HttpListener Relay(HttpStatusCode status, string body)
+        {
+            Sql("UPDATE WSUrls SET GiftcardURL = 'http://127.0.0.1:5180/GiftCard/'");
+            HttpListener relay = new HttpListener();
+            relay.Prefixes.Add("http://127.0.0.1:5180/");
+            relay.Start();
+            bool deducted = false;
+            Task.Run(() =>
+            {
+                while (relay.IsListening)
+                {
+                    HttpListenerContext context = relay.GetContext();
+                    string url = context.Request.RawUrl;
+                    byte[] reply = Encoding.UTF8.GetBytes(body);
+                    if (deducted && url.Contains("CardBalanceRequest"))
+                        context.Response.StatusCode = (int)status;
+                    else
+                        reply = new WebClient().DownloadData("http://127.0.0.1:5178" + url);
+                    deducted |= url.Contains("LoadDeductCardRequest");
+                    context.Response.OutputStream.Write(reply, 0, reply.Length);
+                    context.Response.Close();
+                }
+            });
+            return relay;
+        }
+
+        [Fact]
+        public void DeductedCardIsNotOfferedAgainWhenItsBalanceCannotBeReadBack()
+        {
+            string[] barcodes = Cards("BR1", 100, 100);
+            foreach (var answer in new[] { Tuple.Create(barcodes[0], HttpStatusCode.OK), Tuple.Create(barcodes[1], HttpStatusCode.ServiceUnavailable) })
+            {
+                using (HttpListener relay = Relay(answer.Item2, "{\"CallStatusFlag\":1,\"Message\":\"Busy\"}"))
+                {
+                    frmCardSales screen = Open(30m, new GC.GCBarcode { Barcode = answer.Item1, Balance = 100 });
+                    Ui.Pump(() => Ui.Field<SimpleButton>(screen, "btnDeduct").Enabled);
+
+                    DeductToFailure(screen);
+                    Assert.False(Ui.Field<SimpleButton>(screen, "btnDeduct").Enabled);
+                    Assert.True(Ui.Field<SimpleButton>(screen, "btnClose").Enabled);
+                    screen.Dispose();
+                }
+                Sql("UPDATE WSUrls SET GiftcardURL = 'http://127.0.0.1:5178/GiftCard/'");
+                Assert.Equal(70, Run(() => WebServiceClass.GetCardBalance(answer.Item1)).Balance);
+            }
+        }
+
+        [Fact]
+        public void UnknownCardShowsTheServiceMessageAndLeavesOnlyClose()
         {
             frmCardSales screen = Open(20m, new GC.GCBarcode { Barcode = "12345", Balance = 50 });
             Func<string> caption = Ui.Answer(screen, DialogResult.OK);
@@ -65,6 +158,7 @@ namespace GiftCards.Tests
             Assert.Equal("Failure", caption());
             Assert.Contains("12345", Ui.Field<RestClassesGC.CardBalance>(screen, "cardBalance").ErrorMessage);
             Assert.False(Ui.Field<SimpleButton>(screen, "btnDeduct").Enabled);
+            Assert.True(Ui.Field<SimpleButton>(screen, "btnClose").Enabled);
             screen.Dispose();
         }
     }
