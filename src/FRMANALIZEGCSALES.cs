@@ -133,7 +133,7 @@ namespace RalsaLix
             // btnClose
             // 
             this.btnClose.Dock = DockStyle.Left;
-            this.btnClose.Enabled = false;
+            this.btnClose.Enabled = true;
             this.btnClose.Image = ((Image)(resources.GetObject("btnClose.Image")));
             this.btnClose.Location = new Point(2, 2);
             this.btnClose.Margin = new Padding(3, 4, 3, 4);
