@@ -197,8 +197,8 @@ namespace RalsaLix
         public static List<GCRecon> GetReconListALL(DateTime FromDate, DateTime ToDate, bool IsRecon)
         {
             List<GCRecon> ReconItems = new List<GCRecon>();
-            // Any exception ends processing and returns whatever rows were collected up to that
-            // point, so a failure produces a partial list with no error raised.
+            // Any exception ends processing and reaches the caller, so a failure never passes for
+            // a complete report.
             try
             {
                 using (GCLINQDataContext a = new GCLINQDataContext())
@@ -305,7 +305,7 @@ namespace RalsaLix
                             }
                             else if (NCountF != 1)
                             {
-                                if (ReconBIG[NCount2 - 1].Balance != 0)
+                                if (Math.Round(ReconBIG[NCount2 - 1].Balance, 2) != 0)
                                 {
                                     ReconItems.Add(NRecon);
                                 }
@@ -329,7 +329,7 @@ namespace RalsaLix
                                 }
                                 else if (NCountF != 1)
                                 {
-                                    if (ReconBIG[NCount2 - 1].Balance != 0)
+                                    if (Math.Round(ReconBIG[NCount2 - 1].Balance, 2) != 0)
                                     {
                                         ReconItems.Add(NRecon);
                                     }
@@ -355,6 +355,7 @@ namespace RalsaLix
             }
             catch (Exception)
             {
+                throw;
             }
 
             return ReconItems;
@@ -452,7 +453,7 @@ namespace RalsaLix
                                         }
                                         else if (NCountF != 1)
                                         {
-                                            if (ReconBIG[NCount2 - 1].Balance != 0)
+                                            if (Math.Round(ReconBIG[NCount2 - 1].Balance, 2) != 0)
                                             {
                                                 ReconItems.Add(NRecon);
                                             }
@@ -476,7 +477,7 @@ namespace RalsaLix
                                     }
                                     else if (NCountF != 1)
                                     {
-                                        if (ReconBIG[NCount2 - 1].Balance != 0)
+                                        if (Math.Round(ReconBIG[NCount2 - 1].Balance, 2) != 0)
                                         {
                                             ReconItems.Add(NRecon);
                                         }
@@ -499,6 +500,7 @@ namespace RalsaLix
             }
             catch (Exception)
             {
+                throw;
             }
 
             return ReconItems;
@@ -623,10 +625,10 @@ namespace RalsaLix
                                                 DVal += item.Amount;
                                                 IDList.Add(item.TransID);
 
-                                                // The row is closed when the foreign deducts exactly
-                                                // use up the home balance. Example: OAmt 150 and
-                                                // DVal -150 give 150 - 150 = 0.
-                                                if ((OAmt - (DVal * -1)) == 0)
+                                                // The row is closed when the foreign deducts use up
+                                                // the home balance, to the cent. Example: OAmt 150
+                                                // and DVal -150 give 150 - 150 = 0.
+                                                if (Math.Round(OAmt - (DVal * -1), 2) == 0)
                                                 {
                                                     HasAdded = true;
                                                     rA.TransBalance = OAmt;
@@ -682,6 +684,7 @@ namespace RalsaLix
             }
             catch (Exception)
             {
+                throw;
             }
             return reconItems;
         }
@@ -892,7 +895,7 @@ namespace RalsaLix
                                 // payment. Anything else is recorded as cash. PMT stays set across
                                 // later headers, so a header without audit rows uses the last
                                 // method found.
-                                PMT = PMType.Contains("CreditC") ? GCPaymentType.CreditC : GCPaymentType.Cash;
+                                PMT = PMType != null && PMType.Contains("CreditC") ? GCPaymentType.CreditC : GCPaymentType.Cash;
                                 CreateGCPaymentRecord(item.GCHeader, PMT, UserName);
                                 CreateGCJournalRecord(item.GCHeader);
                             }

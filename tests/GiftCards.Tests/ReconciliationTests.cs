@@ -89,6 +89,24 @@ namespace GiftCards.Tests
         }
 
         [Fact]
+        public void ListsRaiseTheFailureInsteadOfReturningWhatTheyHad()
+        {
+            Account("A1", "9A1", "BR1", lastBranch: "BR2");
+            Transaction("A1", "Load", 100m, "BR1", Day);
+            Transaction("A1", "Deduct", 100m, "BR2", Day.AddHours(1));
+            Account("A2", "9A2", "BR1");
+            Transaction("A2", "Load", 50m, "BR1", Day);
+            Sql("UPDATE GCAccounts SET LastBranchActivity = NULL WHERE AccountNumber = 'A2'");
+
+            List<int> ids;
+            Assert.Throws<NullReferenceException>(() => GC.GetReconList(out ids));
+
+            Sql("DROP TABLE GCTransactions");
+            Assert.ThrowsAny<Exception>(() => GC.GetReconListALL(Day, Day.AddDays(1), false));
+            Assert.ThrowsAny<Exception>(() => GC.GetReconListBranch(Day, Day.AddDays(1), false, "BR1"));
+        }
+
+        [Fact]
         public void SettlementClosesBeforeAReload()
         {
             Account("A1", "9A1", "BR1", lastBranch: "BR2");

@@ -234,22 +234,27 @@ namespace GiftCards.Tests
         public void AuditRowsGiveThePaymentMethodAndUser()
         {
             Sale("A1", 100m);
+            Sale("A2", 50m);
             GC.GetGCAccountSales("BR1", "HQ");
             // SQL Server's STUFF gives NULL for a start past the text, so the audit query's Remove(32)
             // finds only values longer than 32 characters.
-            string amount = "100.000000000000000000000000000000";
+            string amount = "100.000000000000000000000000000000", amount2 = "50.000000000000000000000000000000";
             Sql("INSERT INTO AuditTrailTA (DateAndTime, UserName, ObjectType, ObjectID, ActionType, NewValue) VALUES " +
                 "('2026-03-02 09:58:00', 'MARY', 'Payment', 'GC000001', 'PaymentAmountDue', '" + amount + "'), " +
-                "('2026-03-02 09:58:00', 'MARY', 'Payment', 'GC000001', 'TakeCreditCard', '" + amount + "')");
+                "('2026-03-02 09:58:00', 'MARY', 'Payment', 'GC000001', 'TakeCreditCard', '" + amount + "'), " +
+                "('2026-03-02 09:59:00', 'JOE', 'Payment', 'GC000002', 'PaymentAmountDue', '" + amount2 + "')");
 
             GC.GetGCAccountSales("BR1", "HQ");
 
             using (MelvinixDataContext db = new MelvinixDataContext())
             {
-                Payment payment = db.Payments.Single();
+                Payment payment = db.Payments.Single(x => x.DocNumber == "GC000001");
                 Assert.Equal(100, payment.CreditCard);
                 Assert.Equal(0, payment.Cash);
                 Assert.Equal("MARY", payment.UserName);
+                Payment withoutTake = db.Payments.Single(x => x.DocNumber == "GC000002");
+                Assert.Equal(50, withoutTake.Cash);
+                Assert.Equal("JOE", withoutTake.UserName);
             }
         }
 
