@@ -39,12 +39,12 @@ namespace RalsaLix
                         {
                             // Substring(12) removes the 12-character "Data Source=" prefix. For
                             // example, "Data Source=SRV01,1433;..." gives "SRV01,1433", which
-                            // splits into host SRV01 and port 1433. A segment with no comma or a
-                            // non-numeric port throws here.
+                            // splits into host SRV01 and port 1433. A segment with no comma names
+                            // SQL Server's default port, 1433; a non-numeric port throws here.
                             string srv = ConnectionString.Split(';')[0].Substring(12);
                             string[] server = srv.Split(',');
                             srv = server[0];
-                            int prt = Convert.ToInt32(server[1]);
+                            int prt = server.Length > 1 ? Convert.ToInt32(server[1]) : 1433;
 
                             blnIsOnline = NETDNS.IsServerOpen(ipAddress.ToString(), prt);
 
@@ -56,7 +56,7 @@ namespace RalsaLix
                         string srv = ConnectionString.Split(';')[0].Substring(12);
                         string[] server = srv.Split(',');
                         srv = server[0];
-                        int prt = Convert.ToInt32(server[1]);
+                        int prt = server.Length > 1 ? Convert.ToInt32(server[1]) : 1433;
 
                         blnIsOnline = NETDNS.IsServerOpen(srv.ToString(), prt);
                     }

@@ -18,16 +18,16 @@ namespace RalsaLix
             string source = DBArr[0].Substring(12);
             string[] server = source.Split(',');
             source = server[0];
-            string port = server[1];
+            // A Data Source without a port gives the address without one.
+            string port = server.Length > 1 ? "," + server[1] : "";
             // If the host already matches the IP text, the input is returned unchanged. Otherwise
-            // only segments 1 to 4 follow the new Data Source, so the input needs at least five
-            // ';'-separated segments, and any segments after the fifth are dropped.
+            // every segment after the first follows the new Data Source, as it was.
             if (source.CompareTo(cmpIP) != 0)
             {
 
 
-                string DataSource = "Data Source=" + cmpIP + "," + port + ";";
-                RecString = DataSource + DBArr[1].ToString() + ";" + DBArr[2].ToString() + ";" + DBArr[3].ToString() + ";" + DBArr[4].ToString();
+                string DataSource = "Data Source=" + cmpIP + port + ";";
+                RecString = DataSource + string.Join(";", DBArr, 1, DBArr.Length - 1);
 
             }
             return RecString;

@@ -98,10 +98,12 @@ namespace GiftCards.Tests
         [Fact]
         public void SyncAllProbesEachBranchServerByHostOrByDnsName()
         {
-            TcpListener byHost = new TcpListener(IPAddress.Loopback, 0), byName = new TcpListener(IPAddress.Loopback, 0);
+            TcpListener byHost = new TcpListener(IPAddress.Loopback, 0), byName = new TcpListener(IPAddress.Loopback, 0), byDefault = new TcpListener(IPAddress.Loopback, 1433);
             byHost.Start();
             byName.Start();
+            byDefault.Start();
             int closedPort = ((IPEndPoint)byHost.LocalEndpoint).Port + 1;
+            Connection("0 default port", "BR0", false, "Data Source=127.0.0.1;Initial Catalog=db;Integrated Security=True");
             Connection("A by host", "BR1", false, "Data Source=127.0.0.1," + ((IPEndPoint)byHost.LocalEndpoint).Port + ";Initial Catalog=db;User ID=u;Password=p;Connect Timeout=5");
             Connection("B by name", "BR2", false, "Data Source=branch2," + ((IPEndPoint)byName.LocalEndpoint).Port + ";Initial Catalog=db;User ID=u;Password=p;Connect Timeout=5", "localhost");
             Connection("C closed", "BR3", false, "Data Source=127.0.0.1," + closedPort + ";Initial Catalog=db;User ID=u;Password=p;Connect Timeout=5");
@@ -110,8 +112,10 @@ namespace GiftCards.Tests
 
             Assert.True(byHost.Pending());
             Assert.True(byName.Pending());
+            Assert.True(byDefault.Pending());
             byHost.Stop();
             byName.Stop();
+            byDefault.Stop();
         }
 
         [Fact]
@@ -131,12 +135,14 @@ namespace GiftCards.Tests
         }
 
         [Fact]
-        public void ConnectionStringIsPointedAtTheAddressKeepingPortAndFourSettings()
+        public void ConnectionStringIsPointedAtTheAddressKeepingPortAndSettings()
         {
             string stored = "Data Source=branch2,1533;Initial Catalog=db;User ID=u;Password=p;Connect Timeout=5;Pooling=false";
 
-            Assert.Equal("Data Source=127.0.0.5,1533;Initial Catalog=db;User ID=u;Password=p;Connect Timeout=5",
+            Assert.Equal("Data Source=127.0.0.5,1533;Initial Catalog=db;User ID=u;Password=p;Connect Timeout=5;Pooling=false",
                 BranchConnect.BuildConnectionString(stored, IPAddress.Parse("127.0.0.5")));
+            Assert.Equal("Data Source=127.0.0.5;Initial Catalog=db;Integrated Security=True",
+                BranchConnect.BuildConnectionString("Data Source=branch2;Initial Catalog=db;Integrated Security=True", IPAddress.Parse("127.0.0.5")));
             string same = "Data Source=127.0.0.5,1533;Initial Catalog=db";
             Assert.Same(same, BranchConnect.BuildConnectionString(same, IPAddress.Parse("127.0.0.5")));
         }
