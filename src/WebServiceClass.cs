@@ -11,7 +11,6 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
-using System.Net.WebSockets;
 using System.Threading.Tasks;
 using static RalsaLix.RestClassesGC;
 
@@ -39,17 +38,15 @@ namespace RalsaLix
         {
             List<BranchInfo> branchList = new List<BranchInfo>();
 
-            GetBranchListRequest GetbranchList = new GetBranchListRequest();
-            GetBranchListRequest brnchList = CreateBranchListRequest();
+            GetBranchListRequest request = CreateBranchListRequest();
 
-            GetBranchListResponse brnchResp = new GetBranchListResponse();
-            brnchResp = await GetBranchListResp(brnchList);
+            GetBranchListResponse response = await GetBranchListResp(request);
 
             // Only an explicit Failure flag triggers the fallback; any other flag value passes the
             // response's list through as it is.
-            if (brnchResp.CallStatusFlag != CallStatusFlag.Failure)
+            if (response.CallStatusFlag != CallStatusFlag.Failure)
             {
-                branchList = brnchResp.branchList;
+                branchList = response.branchList;
             }
 
             return branchList;
@@ -74,8 +71,7 @@ namespace RalsaLix
         /// </summary>
         public async static Task<GetBranchListResponse> GetBranchListResp(GetBranchListRequest Request)
         {
-            GetBranchListResponse Response = new GetBranchListResponse();
-            return Response = await RestServiceGC.GetBranchList(Request);
+            return await RestServiceGC.GetBranchList(Request);
         }
 
         /// <summary>
@@ -85,16 +81,14 @@ namespace RalsaLix
         public async static Task<List<AvailableAcount>> GetAvailableAccountsList(string Branchcode)
         {
             List<AvailableAcount> accountsList = new List<AvailableAcount>();
-            GetAvailableAccountsForLoadingRequest aaList = new GetAvailableAccountsForLoadingRequest();
 
-            GetAvailableAccountsForLoadingRequest accList = CreateAvailableAccountsRequest(Branchcode);
+            GetAvailableAccountsForLoadingRequest request = CreateAvailableAccountsRequest(Branchcode);
 
-            GetAvailableAccountsForLoadingResponse accResp = new GetAvailableAccountsForLoadingResponse();
-            accResp = await GetAvailableAccountsResp(accList);
+            GetAvailableAccountsForLoadingResponse response = await GetAvailableAccountsResp(request);
 
-            if (accResp.CallStatusFlag != CallStatusFlag.Failure)
+            if (response.CallStatusFlag != CallStatusFlag.Failure)
             {
-                accountsList = accResp.accountList;
+                accountsList = response.accountList;
             }
 
             return accountsList;
@@ -113,8 +107,7 @@ namespace RalsaLix
 
         public async static Task<GetAvailableAccountsForLoadingResponse> GetAvailableAccountsResp(GetAvailableAccountsForLoadingRequest Request)
         {
-            GetAvailableAccountsForLoadingResponse Response = new GetAvailableAccountsForLoadingResponse();
-            return Response = await RestServiceGC.GetAvailableAccountsList(Request);
+            return await RestServiceGC.GetAvailableAccountsList(Request);
         }
 
         /// <summary>
@@ -124,15 +117,13 @@ namespace RalsaLix
         public async static Task<Boolean> CheckBarcodeUsed(string Barcode)
         {
             Boolean BarcodeInUse = false;
-            ISBarcodeInDBRequest barcode = new ISBarcodeInDBRequest();
-            ISBarcodeInDBRequest BarcodeUsed = CreateCheckBarcodeUsed(Barcode);
+            ISBarcodeInDBRequest request = CreateCheckBarcodeUsed(Barcode);
 
-            ISBarcodeInDBResponse usedResp = new ISBarcodeInDBResponse();
-            usedResp = await GetCheckBarcodeUsedResp(BarcodeUsed);
+            ISBarcodeInDBResponse response = await GetCheckBarcodeUsedResp(request);
 
-            if (usedResp.CallStatusFlag != CallStatusFlag.Failure)
+            if (response.CallStatusFlag != CallStatusFlag.Failure)
             {
-                BarcodeInUse = usedResp.InUse;
+                BarcodeInUse = response.InUse;
             }
 
             return BarcodeInUse;
@@ -151,8 +142,7 @@ namespace RalsaLix
 
         public async static Task<ISBarcodeInDBResponse> GetCheckBarcodeUsedResp(ISBarcodeInDBRequest Request)
         {
-            ISBarcodeInDBResponse Response = new ISBarcodeInDBResponse();
-            return Response = await RestServiceGC.CheckBarcodeUsed(Request);
+            return await RestServiceGC.CheckBarcodeUsed(Request);
         }
 
         /// <summary>
@@ -162,16 +152,14 @@ namespace RalsaLix
         public async static Task<Boolean> CreateNewAccounts(int NumberOfAccounts, string Branchcode)
         {
             Boolean CreateSuccess = false;
-            CreateNewAccountsRequest newAccounts = new CreateNewAccountsRequest();
 
-            CreateNewAccountsRequest newAccount = CreateCreateNewAccount(NumberOfAccounts, Branchcode);
+            CreateNewAccountsRequest request = CreateCreateNewAccount(NumberOfAccounts, Branchcode);
 
-            CreateNewAccountsResponse makenew = new CreateNewAccountsResponse();
-            makenew = await CreateNewAccountResp(newAccount);
+            CreateNewAccountsResponse response = await CreateNewAccountResp(request);
 
-            if (makenew.CallStatusFlag != CallStatusFlag.Failure)
+            if (response.CallStatusFlag != CallStatusFlag.Failure)
             {
-                CreateSuccess = makenew.CreateSuccess;
+                CreateSuccess = response.CreateSuccess;
             }
 
             return CreateSuccess;
@@ -191,8 +179,7 @@ namespace RalsaLix
 
         public async static Task<CreateNewAccountsResponse> CreateNewAccountResp(CreateNewAccountsRequest Request)
         {
-            CreateNewAccountsResponse Response = new CreateNewAccountsResponse();
-            return Response = await RestServiceGC.CreateNewAccounts(Request);
+            return await RestServiceGC.CreateNewAccounts(Request);
         }
 
         /// <summary>
@@ -202,23 +189,21 @@ namespace RalsaLix
         public async static Task<CardBalance> GetCardBalance(string Barcode)
         {
             CardBalance cardBalance = new CardBalance();
-            GetGiftcardBalanceRequest balance = new GetGiftcardBalanceRequest();
 
-            GetGiftcardBalanceRequest stockList = CreateBalanceRequest(Barcode);
+            GetGiftcardBalanceRequest request = CreateBalanceRequest(Barcode);
 
-            GetGiftcardBalanceResponse balResp = new GetGiftcardBalanceResponse();
-            balResp = await GetCardBalanceResp(stockList);
+            GetGiftcardBalanceResponse response = await GetCardBalanceResp(request);
 
-            if (balResp.CallStatusFlag == CallStatusFlag.Failure)
+            if (response.CallStatusFlag == CallStatusFlag.Failure)
             {
-                cardBalance.ErrorMessage = balResp.Message;
+                cardBalance.ErrorMessage = response.Message;
             }
             else
             {
                 // On success the service's own balance object is returned. Its ErrorMessage is
                 // overwritten with "Success", so callers can test that one field for both
                 // outcomes.
-                cardBalance = balResp.balance;
+                cardBalance = response.balance;
                 cardBalance.ErrorMessage = "Success";
             }
 
@@ -238,8 +223,7 @@ namespace RalsaLix
 
         public async static Task<GetGiftcardBalanceResponse> GetCardBalanceResp(GetGiftcardBalanceRequest Request)
         {
-            GetGiftcardBalanceResponse Response = new GetGiftcardBalanceResponse();
-            return Response = await RestServiceGC.GetCardBalance(Request);
+            return await RestServiceGC.GetCardBalance(Request);
         }
 
         /// <summary>
@@ -249,16 +233,14 @@ namespace RalsaLix
         public async static Task<List<CardTransaction>> GetCardTransactions(string AccountNumber, Boolean IncludeDeleted)
         {
             List<CardTransaction> transactions = new List<CardTransaction>();
-            GetGiftcardTransactionsRequest trans = new GetGiftcardTransactionsRequest();
 
-            GetGiftcardTransactionsRequest TransList = CreateTransactionsRequest(AccountNumber, IncludeDeleted);
+            GetGiftcardTransactionsRequest request = CreateTransactionsRequest(AccountNumber, IncludeDeleted);
 
-            GetGiftcardTransactionsResponse transResp = new GetGiftcardTransactionsResponse();
-            transResp = await GetTransactionsResp(TransList);
+            GetGiftcardTransactionsResponse response = await GetTransactionsResp(request);
 
-            if (transResp.CallStatusFlag != CallStatusFlag.Failure)
+            if (response.CallStatusFlag != CallStatusFlag.Failure)
             {
-                transactions = transResp.transactions;
+                transactions = response.transactions;
             }
 
             return transactions;
@@ -276,10 +258,9 @@ namespace RalsaLix
             return Request;
         }
 
-        public async static Task<GetGiftcardTransactionsResponse> GetTransactionsResp(GetGiftcardTransactionsRequest RequestT)
+        public async static Task<GetGiftcardTransactionsResponse> GetTransactionsResp(GetGiftcardTransactionsRequest Request)
         {
-            GetGiftcardTransactionsResponse Response = new GetGiftcardTransactionsResponse();
-            return Response = await RestServiceGC.GetCardTransactions(RequestT);
+            return await RestServiceGC.GetCardTransactions(Request);
         }
 
         /// <summary>
@@ -301,10 +282,9 @@ namespace RalsaLix
         /// <summary>
         /// No wrapper interprets this response, so the caller must check its status fields itself.
         /// </summary>
-        public async static Task<ClearGiftcardBalancesResponse> GetClearCardBalancesResp(ClearGiftcardBalancesRequest RequestT)
+        public async static Task<ClearGiftcardBalancesResponse> GetClearCardBalancesResp(ClearGiftcardBalancesRequest Request)
         {
-            ClearGiftcardBalancesResponse Response = new ClearGiftcardBalancesResponse();
-            return Response = await RestServiceGC.ClearCardBalances(RequestT);
+            return await RestServiceGC.ClearCardBalances(Request);
         }
 
         /// <summary>
@@ -315,15 +295,13 @@ namespace RalsaLix
         {
             // Cleared first so a message from an earlier failure is not read after this call.
             LastLoadDeductMessage = "";
-            LoadDeductCardRequest transToLoadOrDeduct = new LoadDeductCardRequest();
 
-            LoadDeductCardRequest transToLoadOrD = CreateLoadDeductRequest(loadDeductTransaction);
+            LoadDeductCardRequest request = CreateLoadDeductRequest(loadDeductTransaction);
 
-            LoadDeductCardResponse loadDeduct = new LoadDeductCardResponse();
-            loadDeduct = await GetLoadDeductResp(transToLoadOrD);
+            LoadDeductCardResponse response = await GetLoadDeductResp(request);
 
             // A null response counts as a failure with a fixed message.
-            if (loadDeduct == null)
+            if (response == null)
             {
                 LastLoadDeductMessage = "No answer from the gift card service.";
                 return false;
@@ -332,14 +310,14 @@ namespace RalsaLix
             // A rejected transaction keeps the service's Message when it has text. A blank or
             // whitespace Message is replaced by a generic sentence, so the field is never left
             // empty after a false result.
-            if (!loadDeduct.LoadSuccess)
+            if (!response.LoadSuccess)
             {
-                LastLoadDeductMessage = string.IsNullOrWhiteSpace(loadDeduct.Message)
+                LastLoadDeductMessage = string.IsNullOrWhiteSpace(response.Message)
                     ? "The gift card service did not accept the transaction."
-                    : loadDeduct.Message;
+                    : response.Message;
             }
 
-            return loadDeduct.LoadSuccess;
+            return response.LoadSuccess;
         }
 
         /// <summary>
@@ -366,8 +344,7 @@ namespace RalsaLix
 
         public async static Task<LoadDeductCardResponse> GetLoadDeductResp(LoadDeductCardRequest Request)
         {
-            LoadDeductCardResponse Response = new LoadDeductCardResponse();
-            return Response = await RestServiceGC.LoadDeductCard(Request);
+            return await RestServiceGC.LoadDeductCard(Request);
         }
 
         /// <summary>
@@ -377,16 +354,14 @@ namespace RalsaLix
         public async static Task<Boolean> LoadBarcodesToAcc(List<CardsLoadList> NewCardsLoadList)
         {
             Boolean LoadSuccess = false;
-            LoadAccountBarcodesRequest loadNewAccounts = new LoadAccountBarcodesRequest();
 
-            LoadAccountBarcodesRequest loadNewAccount = CreateLoadCardsToAccounts(NewCardsLoadList);
+            LoadAccountBarcodesRequest request = CreateLoadCardsToAccounts(NewCardsLoadList);
 
-            LoadAccountBarcodesResponse loadNew = new LoadAccountBarcodesResponse();
-            loadNew = await CreateLoadCardsToAccountsResp(loadNewAccount);
+            LoadAccountBarcodesResponse response = await CreateLoadCardsToAccountsResp(request);
 
-            if (loadNew.CallStatusFlag != CallStatusFlag.Failure)
+            if (response.CallStatusFlag != CallStatusFlag.Failure)
             {
-                LoadSuccess = loadNew.LoadSuccess;
+                LoadSuccess = response.LoadSuccess;
             }
 
             return LoadSuccess;
@@ -409,8 +384,7 @@ namespace RalsaLix
 
         public async static Task<LoadAccountBarcodesResponse> CreateLoadCardsToAccountsResp(LoadAccountBarcodesRequest Request)
         {
-            LoadAccountBarcodesResponse Response = new LoadAccountBarcodesResponse();
-            return Response = await RestServiceGC.LoadBarcodesToAccounts(Request);
+            return await RestServiceGC.LoadBarcodesToAccounts(Request);
         }
     }
 }
