@@ -55,8 +55,6 @@ namespace RalsaLix
         /// </summary>
         public static string BuildBalanceRequest(RestClassesGC.GetGiftcardBalanceRequest request)
         {
-            string returnString = String.Empty;
-
             return Newtonsoft.Json.JsonConvert.SerializeObject(request);
         }
 
@@ -84,8 +82,6 @@ namespace RalsaLix
 
         public static string BuildTransactionRequest(RestClassesGC.GetGiftcardTransactionsRequest request)
         {
-            string returnString = String.Empty;
-
             return Newtonsoft.Json.JsonConvert.SerializeObject(request);
         }
 
@@ -116,8 +112,6 @@ namespace RalsaLix
 
         public static string BuildLoadDeductRequest(RestClassesGC.LoadDeductCardRequest request)
         {
-            string returnString = String.Empty;
-
             return Newtonsoft.Json.JsonConvert.SerializeObject(request);
         }
 
@@ -145,8 +139,6 @@ namespace RalsaLix
 
         public static string CreateClearBalances(RestClassesGC.ClearGiftcardBalancesRequest request)
         {
-            string returnString = String.Empty;
-
             return Newtonsoft.Json.JsonConvert.SerializeObject(request);
         }
 
@@ -169,8 +161,6 @@ namespace RalsaLix
 
         public static string BuildGetBranchListRequest(RestClassesGC.GetBranchListRequest request)
         {
-            string returnString = String.Empty;
-
             return Newtonsoft.Json.JsonConvert.SerializeObject(request);
         }
 
@@ -191,8 +181,6 @@ namespace RalsaLix
 
         public static string BuildAvailableAccountsListRequest(RestClassesGC.GetAvailableAccountsForLoadingRequest request)
         {
-            string returnString = String.Empty;
-
             return Newtonsoft.Json.JsonConvert.SerializeObject(request);
         }
 
@@ -214,8 +202,6 @@ namespace RalsaLix
 
         public static string BuildCheckBarcodeUsedRequest(RestClassesGC.ISBarcodeInDBRequest request)
         {
-            string returnString = String.Empty;
-
             return Newtonsoft.Json.JsonConvert.SerializeObject(request);
         }
 
@@ -237,8 +223,6 @@ namespace RalsaLix
 
         public static string BuildCreateNewAccountsRequest(RestClassesGC.CreateNewAccountsRequest request)
         {
-            string returnString = String.Empty;
-
             return Newtonsoft.Json.JsonConvert.SerializeObject(request);
         }
 
@@ -261,8 +245,6 @@ namespace RalsaLix
 
         public static string BuildLoadBarcodesToAccountsRequest(RestClassesGC.LoadAccountBarcodesRequest request)
         {
-            string returnString = String.Empty;
-
             return Newtonsoft.Json.JsonConvert.SerializeObject(request);
         }
 
@@ -282,7 +264,6 @@ namespace RalsaLix
 
             using (MelvinixDataContext melvinixDataContext = new MelvinixDataContext())
             {
-                WSUrl wsUrl = new WSUrl();
                 sUrl = (from urlString in melvinixDataContext.WSUrls
                         select urlString).FirstOrDefault().GiftcardURL;
             }
