@@ -58,7 +58,7 @@ namespace RalsaLix
             try
             {
                 GCLINQDataContext gc = new GCLINQDataContext();
-                List<BranchList> returnString = new List<BranchList>();
+                List<BranchList> branches = new List<BranchList>();
 
                 foreach (var Branch in (from Branch in gc.BranchConnections
                                         select new
@@ -67,13 +67,13 @@ namespace RalsaLix
                                             Branch.CompanyName
                                         }).ToList())
                 {
-                    returnString.Add(new BranchList { ID = Branch.ID, CompanyName = Branch.CompanyName.ToUpper() });
+                    branches.Add(new BranchList { ID = Branch.ID, CompanyName = Branch.CompanyName.ToUpper() });
 
                 }
                 // Sorting happens in memory after ToList, so the database returns rows in its own
                 // order and this comparer sets the final order.
-                returnString.Sort(new Branches.BranchListSort());
-                return returnString;
+                branches.Sort(new Branches.BranchListSort());
+                return branches;
             }
             catch (Exception ex)
             {
@@ -90,7 +90,7 @@ namespace RalsaLix
             try
             {
                 GCLINQDataContext gc = new GCLINQDataContext();
-                List<BranchList> returnString = new List<BranchList>();
+                List<BranchList> branches = new List<BranchList>();
 
                 foreach (var Branch in (from Branch in gc.BranchConnections
                                         where Branch.IsLocal == true
@@ -100,9 +100,9 @@ namespace RalsaLix
                                             Branch.CompanyName
                                         }).ToList())
                 {
-                    returnString.Add(new BranchList { ID = Branch.ID, CompanyName = Branch.CompanyName.ToUpper() });
+                    branches.Add(new BranchList { ID = Branch.ID, CompanyName = Branch.CompanyName.ToUpper() });
                 }
-                return returnString;
+                return branches;
             }
             catch (Exception ex)
             {
@@ -118,12 +118,10 @@ namespace RalsaLix
             try
             {
                 GCLINQDataContext gc = new GCLINQDataContext();
-                List<BranchConnection> returnString = new List<BranchConnection>();
-
-                returnString = (List<BranchConnection>)(from Branch in gc.BranchConnections
-                                                        select Branch).ToList();
-                returnString.Sort(new Branches.BranchConnListSort());
-                return returnString;
+                List<BranchConnection> branches = (from Branch in gc.BranchConnections
+                                                   select Branch).ToList();
+                branches.Sort(new Branches.BranchConnListSort());
+                return branches;
             }
             catch (Exception ex)
             {
@@ -139,12 +137,10 @@ namespace RalsaLix
             try
             {
                 GCLINQDataContext gc = new GCLINQDataContext();
-                List<BranchConnection> returnString = new List<BranchConnection>();
-
-                returnString = (List<BranchConnection>)(from Branch in gc.BranchConnections
-                                                        where Branch.IsLocal == true
-                                                        select Branch).ToList();
-                return returnString;
+                List<BranchConnection> branches = (from Branch in gc.BranchConnections
+                                                   where Branch.IsLocal == true
+                                                   select Branch).ToList();
+                return branches;
             }
             catch (Exception ex)
             {
@@ -161,12 +157,10 @@ namespace RalsaLix
             try
             {
                 GCLINQDataContext gc = new GCLINQDataContext();
-                List<BranchConnection> returnString = new List<BranchConnection>();
-
-                returnString = (List<BranchConnection>)(from Branch in gc.BranchConnections
-                                                        where Branch.BranchCode == BranchCode
-                                                        select Branch).ToList();
-                return returnString;
+                List<BranchConnection> branches = (from Branch in gc.BranchConnections
+                                                   where Branch.BranchCode == BranchCode
+                                                   select Branch).ToList();
+                return branches;
             }
             catch (Exception ex)
             {
@@ -182,13 +176,11 @@ namespace RalsaLix
             try
             {
                 GCLINQDataContext gc = new GCLINQDataContext();
-                List<BranchConnection> returnString = new List<BranchConnection>();
-
-                returnString = (List<BranchConnection>)(from Branch in gc.BranchConnections
-                                                        where Branch.IsLocal == false
-                                                        select Branch).ToList();
-                returnString.Sort(new Branches.BranchConnListSort());
-                return returnString;
+                List<BranchConnection> branches = (from Branch in gc.BranchConnections
+                                                   where Branch.IsLocal == false
+                                                   select Branch).ToList();
+                branches.Sort(new Branches.BranchConnListSort());
+                return branches;
             }
             catch (Exception ex)
             {
@@ -205,13 +197,11 @@ namespace RalsaLix
             try
             {
                 GCLINQDataContext gc = new GCLINQDataContext();
-                List<BranchConnection> returnString = new List<BranchConnection>();
-
-                returnString = (List<BranchConnection>)(from Branch in gc.BranchConnections
-                                                        where Branch.ID != BranchID
-                                                        select Branch).ToList();
-                returnString.Sort(new Branches.BranchConnListSort());
-                return returnString;
+                List<BranchConnection> branches = (from Branch in gc.BranchConnections
+                                                   where Branch.ID != BranchID
+                                                   select Branch).ToList();
+                branches.Sort(new Branches.BranchConnListSort());
+                return branches;
             }
             catch (Exception ex)
             {
@@ -228,12 +218,10 @@ namespace RalsaLix
             try
             {
                 GCLINQDataContext gc = new GCLINQDataContext();
-                List<BranchConnection> returnString = new List<BranchConnection>();
-
-                returnString = (List<BranchConnection>)(from Branch in gc.BranchConnections
-                                                        where Branch.ID == ID
-                                                        select Branch).ToList();
-                return returnString;
+                List<BranchConnection> branches = (from Branch in gc.BranchConnections
+                                                   where Branch.ID == ID
+                                                   select Branch).ToList();
+                return branches;
             }
             catch (Exception ex)
             {
