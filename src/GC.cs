@@ -71,8 +71,8 @@ namespace RalsaLix
                 var _LoadValue =
                                 (from acc in a.GCAccounts
                                  where acc.AccountNumber == _AccountNumber
-                                 select (decimal)acc.LoadValue).Single();
-                return (decimal)_LoadValue;
+                                 select acc.LoadValue).Single();
+                return _LoadValue;
             }
         }
 
@@ -93,8 +93,8 @@ namespace RalsaLix
                 var _DeductValue =
                                 (from acc in a.GCAccounts
                                  where acc.AccountNumber == _AccountNumber
-                                 select (decimal)acc.DeductValue).Single();
-                return (decimal)_DeductValue;
+                                 select acc.DeductValue).Single();
+                return _DeductValue;
             }
         }
 
@@ -115,8 +115,8 @@ namespace RalsaLix
                 var _Balance =
                                 (from acc in a.GCAccounts
                                  where acc.AccountNumber == _AccountNumber
-                                 select (decimal)acc.Balance).Single();
-                return (decimal)_Balance;
+                                 select acc.Balance).Single();
+                return _Balance;
             }
         }
 
@@ -180,7 +180,7 @@ namespace RalsaLix
             using (GCLINQDataContext a = new GCLINQDataContext())
             {
                 DC = (from x in a.GCBranches where x.DefaultBranch == true select x.GCBranchCode).FirstOrDefault();
-                return (string)DC;
+                return DC;
             }
         }
 
@@ -216,7 +216,7 @@ namespace RalsaLix
 
                     foreach (var ccode in items)
                     {
-                        List<GCRecon> ReconBIG = new List<GCRecon>();
+                        List<GCRecon> ReconBIG;
 
                         // The second pass reloads every transaction of that account in the range,
                         // including those at the issue branch, because the running balance needs
@@ -231,9 +231,9 @@ namespace RalsaLix
                                  {
                                      AccountNumber = GCTrans.AccountNumber,
                                      TransTypeDesc = GCTrans.TransTypeDesc,
-                                     DateProcessed = Convert.ToDateTime((object)GCTrans.DateProcessed),
-                                     TransactionDate = Convert.ToDateTime((object)GCTrans.TransactionDate),
-                                     Amount = (GCTrans.TransTypeDesc == "Deduct" ? (double)GCTrans.Amount > 0 ? ((double)GCTrans.Amount * (double)-1) : (double)GCTrans.Amount : (double)GCTrans.Amount),
+                                     DateProcessed = Convert.ToDateTime(GCTrans.DateProcessed),
+                                     TransactionDate = Convert.ToDateTime(GCTrans.TransactionDate),
+                                     Amount = (GCTrans.TransTypeDesc == "Deduct" ? (double)GCTrans.Amount > 0 ? ((double)GCTrans.Amount * -1) : (double)GCTrans.Amount : (double)GCTrans.Amount),
                                      TransactionBranch = GCTrans.TransactionBranch,
                                      BranchRecon = (bool)GCTrans.BranchRecon,
                                      IssueBranch = GCAcc.IssueBranch,
@@ -383,7 +383,7 @@ namespace RalsaLix
 
                     foreach (var ccode in items)
                     {
-                        List<GCRecon> ReconBIG = new List<GCRecon>();
+                        List<GCRecon> ReconBIG;
 
                         ReconBIG = (from GCTrans in a.GCTransactions
                                     join GCAcc in a.GCAccounts on GCTrans.AccountNumber equals GCAcc.AccountNumber
@@ -396,9 +396,9 @@ namespace RalsaLix
                                     {
                                         AccountNumber = GCTrans.AccountNumber,
                                         TransTypeDesc = GCTrans.TransTypeDesc,
-                                        DateProcessed = Convert.ToDateTime((object)GCTrans.DateProcessed),
-                                        TransactionDate = Convert.ToDateTime((object)GCTrans.TransactionDate),
-                                        Amount = (GCTrans.TransTypeDesc == "Deduct" ? (double)GCTrans.Amount > 0 ? ((double)GCTrans.Amount * (double)-1) : (double)GCTrans.Amount : (double)GCTrans.Amount),
+                                        DateProcessed = Convert.ToDateTime(GCTrans.DateProcessed),
+                                        TransactionDate = Convert.ToDateTime(GCTrans.TransactionDate),
+                                        Amount = (GCTrans.TransTypeDesc == "Deduct" ? (double)GCTrans.Amount > 0 ? ((double)GCTrans.Amount * -1) : (double)GCTrans.Amount : (double)GCTrans.Amount),
                                         TransactionBranch = GCTrans.TransactionBranch,
                                         BranchRecon = (bool)GCTrans.BranchRecon,
                                         IssueBranch = GCAcc.IssueBranch,
@@ -544,12 +544,12 @@ namespace RalsaLix
                                      Barcode = GCG.Key.Barcode,
                                      TransTypeDesc = GCG.Key.TransTypeDesc,
                                      DateProcessed = Convert.ToDateTime(GCG.Key.DateProcessed),
-                                     Amount = (GCG.Key.TransTypeDesc == "Deduct" ? (double)GCG.Sum(x => x.Amount) > 0 ? ((double)GCG.Sum(x => x.Amount) * (double)-1) : (double)GCG.Sum(x => x.Amount) : (double)GCG.Sum(x => x.Amount)),
+                                     Amount = (GCG.Key.TransTypeDesc == "Deduct" ? (double)GCG.Sum(x => x.Amount) > 0 ? ((double)GCG.Sum(x => x.Amount) * -1) : (double)GCG.Sum(x => x.Amount) : (double)GCG.Sum(x => x.Amount)),
                                      IssueBranch = GCG.Key.IssueBranch,
                                      TransactionBranch = GCG.Key.TransactionBranch,
                                      BranchRecon = (bool)GCG.Key.BranchRecon,
                                      Balance = (double)GCG.Key.Balance,
-                                     LastBranchActivity = (string)GCG.Key.LastBranchActivity
+                                     LastBranchActivity = GCG.Key.LastBranchActivity
 
                                  }).OrderBy(x => x.IssueBranch).ThenBy(x => x.AccountNumber).ThenBy(x => x.DateProcessed).ToList();
 
@@ -564,10 +564,7 @@ namespace RalsaLix
 
                         foreach (string AccN in NccList)
                         {
-                            List<GCReconA> ReconBIG = new List<GCReconA>();
-                            List<GCReconA> FT = new List<GCReconA>();
-
-                            ReconBIG = items.Where(x => x.AccountNumber == AccN).ToList();
+                            List<GCReconA> ReconBIG = items.Where(x => x.AccountNumber == AccN).ToList();
 
                             // Counts rows whose last activity branch differs from the issue
                             // branch, compared after upper-casing LastBranchActivity only. The
@@ -674,8 +671,7 @@ namespace RalsaLix
                                 // Accounts whose last activity was at the issue branch need no
                                 // settlement. All of their rows are marked reconciled straight
                                 // away, outside the IDList path.
-                                FT = ReconBIG;
-                                UpdateTransactionReconA(FT);
+                                UpdateTransactionReconA(ReconBIG);
                             }
                         }
                     }
@@ -701,9 +697,7 @@ namespace RalsaLix
 
             foreach (string item in BranchList)
             {
-                List<GCRecon> ReconListA = new List<GCRecon>();
-
-                ReconListA = ReconList.Where(x => x.TransactionBranch == item && x.IssueBranch != item).ToList();
+                List<GCRecon> ReconListA = ReconList.Where(x => x.TransactionBranch == item && x.IssueBranch != item).ToList();
 
                 foreach (GCRecon NReconItem in ReconListA)
                 {
@@ -732,8 +726,8 @@ namespace RalsaLix
                 foreach (GCRecon item in ReconList)
                 {
                     int NTransID = item.TransID;
-                    var Utll2 = a.GCTransactions.Where(x => x.TransID == NTransID).FirstOrDefault();
-                    Utll2.BranchRecon = true;
+                    var GCTrans = a.GCTransactions.Where(x => x.TransID == NTransID).FirstOrDefault();
+                    GCTrans.BranchRecon = true;
                     a.SubmitChanges();
                 }
             }
@@ -749,9 +743,9 @@ namespace RalsaLix
                 foreach (GCReconA item in ReconList)
                 {
                     int NTransID = item.TransID;
-                    var Utll2 = a.GCTransactions.Where(x => x.TransID == NTransID).FirstOrDefault();
-                    Utll2.BranchRecon = true;
-                    Utll2.DateReconned = DateTime.Now;
+                    var GCTrans = a.GCTransactions.Where(x => x.TransID == NTransID).FirstOrDefault();
+                    GCTrans.BranchRecon = true;
+                    GCTrans.DateReconned = DateTime.Now;
                     a.SubmitChanges();
                 }
             }
@@ -764,9 +758,9 @@ namespace RalsaLix
                 foreach (int item in ReconList)
                 {
                     int NTransID = item;
-                    var Utll2 = a.GCTransactions.Where(x => x.TransID == NTransID).FirstOrDefault();
-                    Utll2.BranchRecon = true;
-                    Utll2.DateReconned = DateTime.Now;
+                    var GCTrans = a.GCTransactions.Where(x => x.TransID == NTransID).FirstOrDefault();
+                    GCTrans.BranchRecon = true;
+                    GCTrans.DateReconned = DateTime.Now;
                     a.SubmitChanges();
                 }
             }
@@ -780,7 +774,7 @@ namespace RalsaLix
         public static List<GCAccount> GetGCAccountSales(string Branch, string Branch2)
         {
             GCPaymentType PMT = GCPaymentType.Cash;
-            List<GCAccount> NList = new List<GCAccount>();
+            List<GCAccount> NList;
 
             MelvinixDataContext a = new MelvinixDataContext();
 
@@ -817,8 +811,8 @@ namespace RalsaLix
                         }
                     ).Where(x=> x.AccountNumber == item.AccountNumber && x.LoadAmout == item.LoadAmout).ToList();
 
-                    GCTransaction GCTrans = new GCTransaction();
-                    List<GCTransaction> GCTrans2 = new List<GCTransaction>();
+                    GCTransaction GCTrans;
+                    List<GCTransaction> GCTrans2;
 
                     if(HeaderLink.Count > 0)
                     {
@@ -851,7 +845,7 @@ namespace RalsaLix
                         NGCH.CustomerName = GCTrans.CustomerName;
                         NGCH.CustomerNumber = Customers.GetCashAccountCust();
                         NGCH.EMail = "";
-                        NGCH.GCDate = (DateTime?)GCTrans.TransactionDate.Value;
+                        NGCH.GCDate = GCTrans.TransactionDate.Value;
                         NGCH.GCNumber = getGCNum;
                         NGCH.Notes = "";
                         NGCH.Posted = false;
@@ -876,7 +870,7 @@ namespace RalsaLix
 
                     if (!PaymentExists)
                     {
-                        List<AuditTrailTA> UserName2 = new List<AuditTrailTA> { };
+                        List<AuditTrailTA> AuditRows;
 
                         try
                         {
@@ -884,13 +878,13 @@ namespace RalsaLix
                             // provide the user and payment method of the original sale. Any
                             // conversion error falls through to the empty catch, and then no
                             // payment or journal is created for that header.
-                            UserName2 = a.AuditTrailTAs.Where(x => x.DateAndTime.Value.Date == item.GCHeader.GCDate.Value.Date && x.ObjectID.StartsWith("GC") && Convert.ToDouble(x.NewValue.Trim().Replace(',', ' ').Remove(32)) == item.GCHeader.Total && (x.ObjectType == "Payment" || x.ObjectType == "Journal")).ToList();
+                            AuditRows = a.AuditTrailTAs.Where(x => x.DateAndTime.Value.Date == item.GCHeader.GCDate.Value.Date && x.ObjectID.StartsWith("GC") && Convert.ToDouble(x.NewValue.Trim().Replace(',', ' ').Remove(32)) == item.GCHeader.Total && (x.ObjectType == "Payment" || x.ObjectType == "Journal")).ToList();
 
-                            if (UserName2.Count > 0)
+                            if (AuditRows.Count > 0)
                             {
-                                double AmountDue = UserName2.Where(x => x.ActionType == "PaymentAmountDue").Select(x => Convert.ToDouble(x.NewValue)).FirstOrDefault();
-                                string UserName = UserName2.Where(x => x.ActionType == "PaymentAmountDue").Select(x => x.UserName).FirstOrDefault();
-                                string PMType = UserName2.Where(x => x.ActionType.StartsWith("Take")).Select(x => x.ActionType).FirstOrDefault();
+                                double AmountDue = AuditRows.Where(x => x.ActionType == "PaymentAmountDue").Select(x => Convert.ToDouble(x.NewValue)).FirstOrDefault();
+                                string UserName = AuditRows.Where(x => x.ActionType == "PaymentAmountDue").Select(x => x.UserName).FirstOrDefault();
+                                string PMType = AuditRows.Where(x => x.ActionType.StartsWith("Take")).Select(x => x.ActionType).FirstOrDefault();
                                 // A "Take" action containing "CreditC" records the sale as a card
                                 // payment. Anything else is recorded as cash. PMT stays set across
                                 // later headers, so a header without audit rows uses the last
@@ -960,8 +954,8 @@ namespace RalsaLix
             // The pool returns "number,poolId". The first part becomes the GC number and the
             // second is the pool entry that SetGCNumberUsed needs. A value without a comma throws.
             string[] PoolItem = GCNumber.Split(',');
-            GCNumber = PoolItem[0].ToString();
-            PoolField = Convert.ToInt32(PoolItem[1].ToString());
+            GCNumber = PoolItem[0];
+            PoolField = Convert.ToInt32(PoolItem[1]);
             return GCNumber;
         }
 
