@@ -64,7 +64,6 @@ namespace RalsaLix
         {
             String UserBranch = MelvinixCore.Classes.LookupLists.GetUserDefaultBranchCode();
             String MasterBranch = GC.GetMasterBranchCode();
-            GCA = new List<GCAccount>();
             GCA = GC.GetGCAccountSales(UserBranch, MasterBranch);
 
             // Setting a new DataSource makes the grid redraw with the new rows. Column FieldName

@@ -32,8 +32,6 @@ namespace RalsaLix
 
         private async void frmCardSales_Load(object sender, EventArgs e)
         {
-            GCLINQDataContext DB = new GCLINQDataContext();
-
             // Barcodes must hold at least one card before the form loads. The first card is read
             // here, and the rest follow one per Deduct click.
             this.cardBalance = await WebServiceClass.GetCardBalance(Barcodes[0].Barcode);
@@ -78,8 +76,6 @@ namespace RalsaLix
 
         private async void btnDeduct_Click(object sender, EventArgs e)
         {
-            GCLINQDataContext DB = new GCLINQDataContext();
-
             // The amount sent is whatever is in ceAmount at click time, so a value the user edited
             // overrides the computed split.
             decimal Amount = this.ceAmount.Value;
@@ -108,7 +104,6 @@ namespace RalsaLix
 
                     if (DeductSuccess)
                     {
-                        this.cardBalance = new RestClassesGC.CardBalance();
                         // Re-read the card just deducted so the bound fields and the SMS show the
                         // balance the service now reports.
                         this.cardBalance = await WebServiceClass.GetCardBalance(this.Barcodes[ThisCard - 1].Barcode);
@@ -143,7 +138,6 @@ namespace RalsaLix
                     // amount.
                     if (this.ThisCard <= this.NoOfCards)
                     {
-                        this.cardBalance = new RestClassesGC.CardBalance();
                         this.cardBalance = await WebServiceClass.GetCardBalance(this.Barcodes[ThisCard - 1].Barcode);
                         // A card that cannot be read cannot be deducted: only Close is left.
                         if (this.cardBalance.ErrorMessage != "Success")
