@@ -5,9 +5,7 @@
  * rebuilds the connection string around that IP. Otherwise the host named in the connection string
  * is checked directly. Branches.GetBranchConnections supplies the records, sorted by company name.
  */
-using RalsaLix;
 using System;
-using System.Collections.Generic;
 using System.Net;
 namespace RalsaLix
 {
@@ -17,17 +15,13 @@ namespace RalsaLix
         {
             try
             {
-                List<BranchConnection> openServers = new List<BranchConnection>();
                 foreach (BranchConnection bc in Branches.GetBranchConnections())
                 {
                     // The stored connection string goes through MelvinixDataLib.BranchSecret.Reveal
                     // before it is parsed, and the parsing below expects a first segment of the
                     // form "Data Source=host,port".
                     string ConnectionString = MelvinixDataLib.BranchSecret.Reveal(bc.ConnectionString);
-                    string db = bc.DatabaseName;
                     string dns = bc.DNSUrl;
-                    string branchname = bc.CompanyName;
-                    int BranchID = bc.ID;
                     bool blnIsOnline = false;
                     // Only an empty DNSUrl selects the direct-host branch; a null DNSUrl is not
                     // equal to "" and so takes the resolve path.
@@ -58,7 +52,7 @@ namespace RalsaLix
                         srv = server[0];
                         int prt = server.Length > 1 ? Convert.ToInt32(server[1]) : 1433;
 
-                        blnIsOnline = NETDNS.IsServerOpen(srv.ToString(), prt);
+                        blnIsOnline = NETDNS.IsServerOpen(srv, prt);
                     }
                 }
             }

@@ -2,7 +2,6 @@
  * Rewrites a SQL Server connection string so that its Data Source points at a given IP address and
  * keeps the original port.
  */
-using RalsaLix;
 using System.Net;
 
 namespace RalsaLix
