@@ -28,7 +28,7 @@ namespace RalsaLix
                     if (dns != "")
                     {
                         IPAddress ipAddress = null;
-                        bool network = NETDNS.GetResolvedConnecionIPAddress(dns, out ipAddress);
+                        bool network = NETDNS.GetResolvedConnectionIPAddress(dns, out ipAddress);
                         if (network == true)
                         {
                             // Substring(12) removes the 12-character "Data Source=" prefix. For

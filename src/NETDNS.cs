@@ -14,7 +14,7 @@ namespace RalsaLix
         /// <summary>
         /// Resolves the name, preferring an IPv4 address. Returns false when it does not resolve.
         /// </summary>
-        public static bool GetResolvedConnecionIPAddress(string name, out IPAddress ipAddress)
+        public static bool GetResolvedConnectionIPAddress(string name, out IPAddress ipAddress)
         {
             ipAddress = null;
             try

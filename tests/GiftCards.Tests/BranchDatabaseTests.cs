@@ -129,9 +129,9 @@ namespace GiftCards.Tests
             Assert.False(NETDNS.IsServerOpen("127.0.0.1", port));
 
             IPAddress address;
-            Assert.True(NETDNS.GetResolvedConnecionIPAddress("localhost", out address));
+            Assert.True(NETDNS.GetResolvedConnectionIPAddress("localhost", out address));
             Assert.Equal(IPAddress.Loopback, address);
-            Assert.False(NETDNS.GetResolvedConnecionIPAddress("no-such-host.invalid", out address));
+            Assert.False(NETDNS.GetResolvedConnectionIPAddress("no-such-host.invalid", out address));
         }
 
         [Fact]
